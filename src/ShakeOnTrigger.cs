@@ -14,9 +14,6 @@ public class ShakeOnTrigger : MonoBehaviour
         // Faded out at once so it stays silent until the player enters.
         _shakeInstance = CameraShaker.Instance.StartShake(2f, 15f, 2f);
         _shakeInstance.StartFadeOut(0);
-
-        // delete if not in use
-        _shakeInstance.DeleteOnInactive = true;
     }
 
     /// <summary>
