@@ -79,6 +79,11 @@ public class Difficulty : MonoBehaviour {
 	{
 	}
 
+	void OnDestroy ()
+	{
+		RemoteSettings.Completed -= HandleRemoteSettings;
+	}
+
 	private void HandleRemoteSettings(bool wasupdated, bool settingsChanged, int servervalue)
 	{
 		SetDifficultyFromRemote();

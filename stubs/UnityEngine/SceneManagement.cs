@@ -9,10 +9,11 @@ namespace UnityEngine.SceneManagement {
 		public static Scene GetActiveScene() => active;
 
 		/// <summary>
-		/// Begins a new scene: the live objects are dropped.
+		/// Begins a new scene: the live objects get OnDestroy and are dropped.
 		/// </summary>
 		public static void LoadScene(string sceneName)
 		{
+			foreach (GameObject g in GameObject.live) foreach (Component c in g.components) c.Call("OnDestroy");
 			GameObject.live.Clear();
 			active.name = sceneName;
 		}
