@@ -60,7 +60,7 @@ public class WaveManager : MonoBehaviour
 	private void HandleWaves()
 	{
 		// Scaled delta time, so the clock stops while timeScale is 0.
-		totalTimeUsed += Time.deltaTime * 1;
+		totalTimeUsed += Time.deltaTime;
 		foreach (var wave in waves)
 		{
 			// Strictly later than the start time; a wave with start time 0 begins on the first
