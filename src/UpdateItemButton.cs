@@ -102,13 +102,13 @@ public class UpdateItemButton : MonoBehaviour
 		if (status == Status.Locked)
 		{
 			iconRef.color = Color.grey;
-			nameTextRef.GetComponent<Text>().color = new Color32(0, 0, 0, 0);
+			nameTextRef.color = new Color32(0, 0, 0, 0);
 		}
 		else if (status == Status.Normal)
 		{
 			iconRef.sprite = regularButton;
 			iconRef.color = Color.white;
-			nameTextRef.GetComponent<Text>().color = new Color32(250, 226, 195, 255);
+			nameTextRef.color = new Color32(250, 226, 195, 255);
 			if (lockedIcon != null)
 			{
 				lockedIcon.enabled = false;
@@ -118,7 +118,7 @@ public class UpdateItemButton : MonoBehaviour
 		{
 			iconRef.sprite = Selected;
 			iconRef.color = Color.white;
-			nameTextRef.GetComponent<Text>().color = new Color32(250, 226, 195, 255);
+			nameTextRef.color = new Color32(250, 226, 195, 255);
 			if (lockedIcon != null)
 			{
 				lockedIcon.enabled = false;
